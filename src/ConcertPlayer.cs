@@ -116,6 +116,7 @@ public class ConcertPlayer : MonoBehaviour
             bar[1].gameObject.SetActive(false);
             bar[2].gameObject.SetActive(false);
             bar[3].gameObject.SetActive(false);
+            BarAct = false;
         }
         if (Input.GetKeyDown(KeyCode.LeftArrow))
         {
@@ -130,8 +131,6 @@ public class ConcertPlayer : MonoBehaviour
             bar[1].gameObject.SetActive(false);
             bar[2].gameObject.SetActive(false);
             bar[3].gameObject.SetActive(false);
-            // Only the left arrow clears BarAct; after a right-arrow move the bars are hidden but
-            // Space stays blocked until a left press.
             BarAct = false;
         }
     }
