@@ -26,6 +26,7 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
         public GameObject gameObject => this;
+        public Transform transform => GetComponent<Transform>();
 
         public void SetActive(bool value) => activeSelf = value;
 
@@ -42,7 +43,7 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
-        public Transform transform => gameObject.GetComponent<Transform>();
+        public Transform transform => gameObject.transform;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
