@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class ConcertScene : Scene
 {
-    public static readonly string[] Effects = { "feo-bajo", "feo-bateria", "distorsion-guitarra", "feotecladoprimera" };
+    private static readonly string[] Effects = { "feo-bajo", "feo-bateria", "distorsion-guitarra", "feotecladoprimera" };
 
     public readonly ConcertPlayer player;
     public readonly enterConsole sound;
