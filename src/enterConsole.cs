@@ -49,72 +49,72 @@ public class enterConsole : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        // The schedule keys off whole seconds of real time since startup, which keeps counting
-        // while timeScale is 0, so time spent on the start screen uses up the schedule.
-        if ((int)Time.realtimeSinceStartup==10 && !canF[0])
+        // The schedule keys off whole seconds of the level timer, which counts scaled time, so
+        // time spent on the start screen is not counted.
+        if ((int)timer==10 && !canF[0])
         {
             // Random.Range(0,2) picks only bass or drums; later calls use (0,3) to add guitar.
             FuckitUp(Random.Range(0,2));
             canF[0] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 15&& !canF[1])
+        if ((int)timer == 15&& !canF[1])
         {
             FuckitUp(Random.Range(0, 2));
             canF[1] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 20 && !canF[2])
+        if ((int)timer == 20 && !canF[2])
         {
             FuckitUp(Random.Range(0, 2));
             canF[2] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 25 && !canF[3])
+        if ((int)timer == 25 && !canF[3])
         {
             FuckitUp(Random.Range(0, 2));
             canF[3] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 30 && !canF[4])
+        if ((int)timer == 30 && !canF[4])
         {
             FuckitUp(Random.Range(0, 2));
             canF[4] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 30 && !canF[5])
+        if ((int)timer == 30 && !canF[5])
         {
             FuckitUp(Random.Range(0, 2));
             canF[5] = true;
         }
         // This block repeats the 30-second check with canF[5] already set by the block above, so
         // it never fires.
-        if ((int)Time.realtimeSinceStartup == 30 && !canF[5])
+        if ((int)timer == 30 && !canF[5])
         {
             FuckitUp(Random.Range(0, 2));
             canF[5] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 35 && !canF[6])
+        if ((int)timer == 35 && !canF[6])
         {
             FuckitUp(Random.Range(0, 3));
             FuckitUp(Random.Range(0, 3));
             canF[6] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 40 && !canF[7])
+        if ((int)timer == 40 && !canF[7])
         {
             FuckitUp(Random.Range(0, 3));
             FuckitUp(Random.Range(0, 3));
             FuckitUp(Random.Range(0, 3));
             canF[7] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 55&& !canF[8])
+        if ((int)timer == 55&& !canF[8])
         {
             FuckitUp(3);
             canF[8] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 65 && !canF[9])
+        if ((int)timer == 65 && !canF[9])
         {
             FuckitUp(0);
             FuckitUp(2);
             FuckitUp(3);
             canF[9] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 80 && !canF[10])
+        if ((int)timer == 80 && !canF[10])
         {
             FuckitUp(1);
             FuckitUp(0);
@@ -122,14 +122,14 @@ public class enterConsole : MonoBehaviour
             canF[10] = true;
         }
 
-        if ((int)Time.realtimeSinceStartup == 90 && !canF[11])
+        if ((int)timer == 90 && !canF[11])
         {
             FuckitUp(1);
             FuckitUp(0);
             FuckitUp(3);
             canF[11] = true;
         }
-        if ((int)Time.realtimeSinceStartup == 100 && !canF[12])
+        if ((int)timer == 100 && !canF[12])
         {
             FuckitUp(0);
             FuckitUp(2);
@@ -138,7 +138,7 @@ public class enterConsole : MonoBehaviour
         }
         // At second 114 the winning image is shown, player control is turned off, and time is
         // frozen; with timeScale 0 FixedUpdate stops, so this runs once.
-        if ((int)Time.realtimeSinceStartup == 114)
+        if ((int)timer == 114)
         {
             other.gameObject.SetActive(false);
             other2.gameObject.SetActive(false);

@@ -61,7 +61,10 @@ public class JobTests
     [Fact]
     public void InstrumentsBreakOnTheSchedule()
     {
-        ConcertScene scene = Play();
+        // Time on the start screen is not counted.
+        ConcertScene scene = new ConcertScene();
+        scene.Command("wait 5");
+        scene.Command("space");
         scene.Command("wait 9.9");
         Assert.False(scene.sound.bf || scene.sound.df);
         scene.Command("wait 0.2");
