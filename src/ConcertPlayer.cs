@@ -23,6 +23,7 @@ public class ConcertPlayer : MonoBehaviour
     {
         currentP = 0;
         BarAct = false;
+        speed = 18f;
     }
 
     void Update()
@@ -63,14 +64,14 @@ public class ConcertPlayer : MonoBehaviour
             }
         }
 
+        step = speed * Time.deltaTime;
         // Both branches run the same movement, so the player can still walk while a challenge is
         // open.
         if (!BarAct)
         {
             Move();
-            // The step is a fixed 0.3 units per frame, not scaled by deltaTime, so walking speed
-            // follows the frame rate.
-            transform.position = Vector3.MoveTowards(transform.position, target[currentP].position, 0.3f);
+            // The step is scaled by frame time: 18 units a second, 0.3 a frame at 60 frames a second.
+            transform.position = Vector3.MoveTowards(transform.position, target[currentP].position, step);
             // Exact Vector3 equality works here because MoveTowards lands on the target once it is
             // within the step distance.
             if (transform.position == target[currentP].position)
@@ -85,7 +86,7 @@ public class ConcertPlayer : MonoBehaviour
         else if (BarAct)
         {
             Move();
-            transform.position = Vector3.MoveTowards(transform.position, target[currentP].position, 0.3f);
+            transform.position = Vector3.MoveTowards(transform.position, target[currentP].position, step);
             if (transform.position == target[currentP].position)
             {
                 animator.SetBool("isWalking", false);
